@@ -45,6 +45,7 @@ public class Click : MonoBehaviour {
 				if(open_flag == false)
 				{
 					Open ();
+					OpenCount.open_count++;
 				
 				}
 

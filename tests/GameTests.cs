@@ -205,4 +205,16 @@ public class GameTests
 		AssertShows("Mine : 10", "Open : 0", "(x :0 y :0)", "02:00:00");
 		Assert.DoesNotContain("GameOver", screen);
 	}
+
+	[Fact]
+	public void OpenCountsThePlayersOpens()
+	{
+		NewGame();
+		Click[] numbered = Cells.Where(c => c.mine_num > 0).Take(2).ToArray();
+		Left(numbered[0]);
+		Frame(1);
+		AssertShows("Open : 1", "01:59:00");
+		Left(numbered[1]);
+		AssertShows("Open : 2");
+	}
 }
