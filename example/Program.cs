@@ -12,7 +12,7 @@ public static class Scenes
 		Host.scenes["Game"] = Game;
 	}
 
-	static GameObject Root(string name)
+	public static GameObject Root(string name)
 	{
 		GameObject o = new GameObject(name);
 		Host.scene.Add(o);

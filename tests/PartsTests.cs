@@ -13,13 +13,6 @@ public class PartsTests
 		Host.Load("Parts");
 	}
 
-	static GameObject Root(string name)
-	{
-		GameObject o = new GameObject(name);
-		Host.scene.Add(o);
-		return o;
-	}
-
 	[Fact]
 	public void ViewportFitsTheRectangleBetweenItsTransforms()
 	{
@@ -32,7 +25,7 @@ public class PartsTests
 			GameObject topLeft = new GameObject("TopLeft"), bottomRight = new GameObject("BottomRight");
 			topLeft.transform.position = new Vector3(-200, 150, 0);
 			bottomRight.transform.position = new Vector3(200, -150, 0);
-			GameObject o = Root("Viewport");
+			GameObject o = Scenes.Root("Viewport");
 			camera = o.AddComponent<Camera>();
 			viewport = o.AddComponent<UIViewport>();
 			viewport.topLeft = topLeft.transform;
@@ -53,7 +46,7 @@ public class PartsTests
 	public void TiledSpriteIsAlwaysTiled()
 	{
 		UISlicedSprite sprite = null;
-		Load(() => sprite = Root("Sprite").AddComponent<UITiledSprite>());
+		Load(() => sprite = Scenes.Root("Sprite").AddComponent<UITiledSprite>());
 		Host.Frame(0);
 		Assert.Equal(UISlicedSprite.Type.Tiled, sprite.type);
 	}
@@ -64,7 +57,7 @@ public class PartsTests
 		TextMesh mesh = null;
 		Load(() =>
 		{
-			GameObject o = Root("Mine");
+			GameObject o = Scenes.Root("Mine");
 			mesh = o.AddComponent<TextMesh>();
 			mesh.text = "x";
 			o.AddComponent<Mine_num>();

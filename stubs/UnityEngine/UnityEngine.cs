@@ -377,22 +377,32 @@ namespace UnityEngine
 		}
 
 		// The root objects that have a Renderer, as a grid: rows by falling y, columns by rising x.
-		static GameObject At(int column, int row)
+		static GameObject[,] Grid()
 		{
 			List<GameObject> cells = scene.Where(o => o.renderer != null).ToList();
-			float[] xs = cells.Select(o => o.transform.position.x).Distinct().OrderBy(x => x).ToArray();
-			float[] ys = cells.Select(o => o.transform.position.y).Distinct().OrderByDescending(y => y).ToArray();
-			if (column < 1 || row < 1 || column > xs.Length || row > ys.Length) return null;
-			return cells.FirstOrDefault(o => o.transform.position.x == xs[column - 1] && o.transform.position.y == ys[row - 1]);
+			List<float> xs = cells.Select(o => o.transform.position.x).Distinct().OrderBy(x => x).ToList();
+			List<float> ys = cells.Select(o => o.transform.position.y).Distinct().OrderByDescending(y => y).ToList();
+			GameObject[,] grid = new GameObject[ys.Count, xs.Count];
+			foreach (GameObject o in cells)
+				grid[ys.IndexOf(o.transform.position.y), xs.IndexOf(o.transform.position.x)] = o;
+			return grid;
+		}
+
+		static GameObject At(int column, int row)
+		{
+			GameObject[,] grid = Grid();
+			bool inside = row >= 1 && column >= 1 && row <= grid.GetLength(0) && column <= grid.GetLength(1);
+			return inside ? grid[row - 1, column - 1] : null;
 		}
 
 		static string Draw()
 		{
 			StringBuilder text = new StringBuilder();
-			for (int r = 1; At(1, r) != null; r++, text.AppendLine())
-				for (int c = 1; At(c, r) != null; c++)
+			GameObject[,] grid = Grid();
+			for (int r = 0; r < grid.GetLength(0); r++, text.AppendLine())
+				for (int c = 0; c < grid.GetLength(1); c++)
 				{
-					TextMesh mesh = At(c, r).GetComponentInChildren<TextMesh>();
+					TextMesh mesh = grid[r, c] == null ? null : grid[r, c].GetComponentInChildren<TextMesh>();
 					text.Append((mesh != null && mesh.renderer.enabled ? mesh.text : "#").PadLeft(3));
 				}
 			foreach (GUIText guiText in All().Select(o => o.guiText).Where(g => g != null && g.enabled))
