@@ -11,8 +11,8 @@ public class Click : MonoBehaviour {
 		public GameObject wall;
 		int open_count;
 		public bool flag;
-		public Shader diffuse = Shader.Find ("Diffuse");
-		public Shader clear = Shader.Find ("Transparent/Diffuse");
+		public Shader diffuse;
+		public Shader clear;
 
 		void Start () 
 		{
@@ -22,6 +22,8 @@ public class Click : MonoBehaviour {
 			wall = GameObject.Find ("Wall");// Wall
 			open_count = 0;
 			flag = false;
+			diffuse = Shader.Find ("Diffuse");
+			clear = Shader.Find ("Transparent/Diffuse");
 		}
 
 		void Update () 
@@ -42,7 +44,7 @@ public class Click : MonoBehaviour {
 			if (Input.GetMouseButtonDown (0)) 
 			{
 				open_count = 0;
-				if(open_flag == false)
+				if(open_flag == false && End.end_flag == false)
 				{
 					Open ();
 					OpenCount.open_count++;

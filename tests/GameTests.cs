@@ -155,6 +155,7 @@ public class GameTests
 		Left(closed);
 		Right(closed);
 		Assert.Equal("#", Shown(closed));
+		AssertShows("Open : 2");
 	}
 
 	[Fact]
